@@ -1,0 +1,92 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+
+    /// <summary>
+    /// Prebuilds pooledAmount inactive copies; when willGrow is set, more are made on demand once
+    /// every copy is busy.
+    /// </summary>
+    public class ObjectPool : MonoBehaviour {
+        public GameObject pooledObject;
+        public GameObject parent;
+        public bool willGrow;
+
+        public int _nodeNumber;
+        [SerializeField]
+        private int pooledSize;
+        public int pooledAmount = 15;
+        List<GameObject> pooledObjects = new List<GameObject>();
+
+        void Awake() {
+            if (pooledObject != null) {
+                PopulatePool(pooledObject);
+            }
+        }
+
+        void PopulatePool(GameObject obj) {
+
+            pooledObjects = new List<GameObject>();
+            for(int i = 0; i < pooledAmount; i++) {
+                
+                GameObject pooledParticleSystem = (GameObject)Instantiate(obj);
+                if (parent != null) {
+                    pooledParticleSystem.transform.parent = parent.transform;
+                } else {
+                    pooledParticleSystem.transform.parent = this.transform;
+                }
+                // Preloaded copies face the world origin; copies made on demand keep the prefab's
+                // own rotation.
+                pooledParticleSystem.transform.LookAt(Vector3.zero);
+                pooledParticleSystem.SetActive(false);
+                pooledObjects.Add(pooledParticleSystem);
+            }
+        }
+
+        public GameObject GetPooledObject() {
+            for (int i = 0; i < pooledObjects.Count; i++) {
+                // Null entries, such as destroyed copies, are skipped instead of reused.
+                if (pooledObjects[i] != null && !pooledObjects[i].activeInHierarchy) {
+                   
+                    return pooledObjects[i];
+                }
+            }
+            if (willGrow) {
+                GameObject pooledParticleSystem = (GameObject)Instantiate(pooledObject);
+                if (parent != null) {
+                    pooledParticleSystem.transform.parent = parent.transform;
+                } else {
+                    pooledParticleSystem.transform.parent = this.transform;
+                }
+                pooledObjects.Add(pooledParticleSystem);
+                pooledSize = pooledObjects.Count;
+                return pooledParticleSystem;
+            }
+            // With growth off and every copy active, callers get null and must check for it.
+            return null;
+        }
+
+        /// <summary>
+        /// Clear drops the references without destroying them, so old instances stay in the scene
+        /// under the parent.
+        /// </summary>
+        public void Purge() {
+            pooledObjects.Clear();
+            PopulatePool(pooledObject);
+        }
+
+        /// <summary>
+        /// Entries are not null-checked here, so a destroyed copy would throw.
+        /// </summary>
+        public void DeactivatePool() {
+            for (int i = 0; i < pooledObjects.Count; i++) {
+                pooledObjects[i].SetActive(false);
+            }
+        }
+
+        public void Purge(GameObject newObj) {
+            pooledObjects.Clear();
+            pooledObject = newObj;
+            PopulatePool(pooledObject);
+        }
+
+    }
