@@ -30,9 +30,12 @@ public class Controls : MonoBehaviour {
         // Only the first touch counts, and only on the frame it begins.
         if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began) {
             
-            // The fire sound plays on every tap, even when Fire() refuses the shot.
-            aSource.clip = _currentWeapon.fireSound;
-            aSource.Play();
+            // The fire sound plays on every tap, even when Fire() refuses the shot, unless sound
+            // effects are off.
+            if (!SoundManager.instance.disableSFX) {
+                aSource.clip = _currentWeapon.fireSound;
+                aSource.Play();
+            }
             
             // The reticle is placed through the UI camera, while the hit ray is cast through the
             // main camera.
@@ -59,6 +62,7 @@ public class Controls : MonoBehaviour {
                     }
                     if (hit.collider.CompareTag("Throwable")) {
                         Debug.Log("Hit Throwable"); 
+                        hit.collider.GetComponent<Throwable>().Hit();
                     }
                     
                     Debug.Log("We've hit: " + hit.transform.gameObject.name);

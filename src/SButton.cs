@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using SWS;
 
 /// <summary>
 /// InputHandler only reaches buttons through raycasts, so a collider is required.

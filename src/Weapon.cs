@@ -99,7 +99,7 @@ public class Weapon : MonoBehaviour {
         if (_canFire)
         {
             aSource.clip = fireSound;
-            aSource.Play();
+            if (!SoundManager.instance.disableSFX) aSource.Play();
 
             _fired = true;
 
@@ -113,7 +113,7 @@ public class Weapon : MonoBehaviour {
                 _reload = true;
 
                 aSource.clip = reloadSound;
-                aSource.Play();
+                if (!SoundManager.instance.disableSFX) aSource.Play();
 
                 // Infinite weapons refill without using up a clip.
                 if (!stats._infinite)

@@ -1,0 +1,4 @@
+[System.Serializable]
+public class Thowable_Properties {
+    public float _damage;
+}
