@@ -225,7 +225,7 @@ namespace UnityEngine
         /// <summary>Destroys everything and clears time, input, preferences and pending work.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in objects.ToList()) g.destroyed = true;
+            foreach (GameObject g in objects.ToList()) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
             objects.Clear(); pending.Clear(); routines.Clear(); timers.Clear(); contacts.Clear();
             nextLevel = null;
             Time.time = 0f; Time.timeScale = 1f;
