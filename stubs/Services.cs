@@ -118,7 +118,7 @@ namespace UnityEngine
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum KeyCode { None, UpArrow, DownArrow, LeftArrow, RightArrow }
+    public enum KeyCode { None, UpArrow }
 
     public struct Touch
     {
