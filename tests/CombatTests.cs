@@ -160,6 +160,7 @@ public class CombatTests : GameTest
         node.isDirectionalNode = true;
         node.directions = Directions.FORWARD_LEFT;
         Make("Spawner").AddComponent<SpawnManager>();
+        Make("Pools").AddComponent<PoolManager>();
         Camera cam = MainCamera();
         cam.gameObject.AddComponent<splineMove>().onStart = false;
         Engine.Step();
