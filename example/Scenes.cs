@@ -15,12 +15,16 @@ public static class Scenes
     /// <summary>A touch that begins and ends on the point this far from the main camera, across and up.</summary>
     public static void Tap(float x, float y = 0f)
     {
+        Press(x, y, TouchPhase.Began);
+        Press(x, y, TouchPhase.Ended);
+    }
+
+    /// <summary>One frame of a touch in this phase on the point this far from the main camera.</summary>
+    public static void Press(float x, float y, TouchPhase phase)
+    {
         float pixels = Screen.height / (2f * Camera.main.orthographicSize);
-        foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
-        {
-            Input.touches = new[] { new Touch(Screen.width / 2f + x * pixels, Screen.height / 2f + y * pixels, phase) };
-            Engine.Step();
-        }
+        Input.touches = new[] { new Touch(Screen.width / 2f + x * pixels, Screen.height / 2f + y * pixels, phase) };
+        Engine.Step();
     }
 
     /// <summary>A new object at this position, local to its parent if it has one.</summary>

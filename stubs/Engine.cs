@@ -37,7 +37,7 @@ namespace UnityEngine
             g.transform.rotation = rotation;
             return g;
         }
-        public static T FindObjectOfType<T>() where T : Object => Engine.Live().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Engine.Components().OfType<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object
@@ -269,7 +269,10 @@ namespace UnityEngine
         }
 
         internal static IEnumerable<GameObject> Live() => objects.Where(g => g.Live);
-        static List<MonoBehaviour> Behaviours() => Live().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+        internal static IEnumerable<Component> Components() => Live().SelectMany(g => g.components);
+        /// <summary>The enabled box colliders of active objects, which triggers and raycasts see.</summary>
+        internal static IEnumerable<BoxCollider> Boxes() => Components().OfType<BoxCollider>().Where(c => c.enabled);
+        static List<MonoBehaviour> Behaviours() => Components().OfType<MonoBehaviour>().ToList();
         static bool Runs(MonoBehaviour b) => b.enabled && !b.destroyed && b.gameObject.Live;
         internal static GameObject Go(Object o) => o as GameObject ?? ((Component)o).gameObject;
         internal static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(g.transform.children.ToList().SelectMany(t => Tree(t.gameObject)));
@@ -360,7 +363,7 @@ namespace UnityEngine
 
         static void Triggers()
         {
-            List<BoxCollider> all = Live().SelectMany(g => g.components).OfType<BoxCollider>().Where(c => c.enabled).ToList();
+            List<BoxCollider> all = Boxes().ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)

@@ -44,7 +44,7 @@ namespace UnityEngine
         {
             hit = default;
             float best = float.MaxValue;
-            foreach (BoxCollider box in Engine.Live().SelectMany(g => g.components).OfType<BoxCollider>().Where(c => c.enabled))
+            foreach (BoxCollider box in Engine.Boxes())
             {
                 float near = float.MinValue, far = float.MaxValue;
                 float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };

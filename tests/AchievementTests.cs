@@ -1,6 +1,7 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 public class AchievementTests : GameTest
 {
@@ -15,9 +16,9 @@ public class AchievementTests : GameTest
         GameObject[] skulls = { Target("Skull", "Throwable", 0f), Target("Skull", "Throwable", 0f, 7f) };
         foreach (GameObject skull in skulls) skull.AddComponent<Throwable>();
         Engine.Step();
-        Press(0f, TouchPhase.Began);
+        Press(0f, 0f, TouchPhase.Began);
         Engine.Step(6);
-        Press(0f, TouchPhase.Began);
+        Press(0f, 0f, TouchPhase.Began);
         Assert.All(skulls, s => Assert.False(s.activeSelf));
         Assert.True(AcheivementsManager.instance.IsUnlocked(0));
         Assert.False(AcheivementsManager.instance.IsUnlocked(1));

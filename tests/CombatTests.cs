@@ -1,6 +1,7 @@
 using SWS;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 /// <summary>Shooting, weapons, explosions, rail nodes and waves, pools and the player's health.</summary>
 public class CombatTests : GameTest
@@ -13,9 +14,9 @@ public class CombatTests : GameTest
         GameObject zombie = Target("Zombie", "Enemy", 1f);
         zombie.AddComponent<Enemy>();
         Engine.Step();
-        Press(1f, TouchPhase.Began);
+        Press(1f, 0f, TouchPhase.Began);
         Engine.Step(6);
-        Press(1f, TouchPhase.Began);
+        Press(1f, 0f, TouchPhase.Began);
         Assert.False(zombie.activeSelf);
         Assert.Equal(10, InGameUI.instance.GetPoints());
         Assert.Equal(1, node.properties._currentKills);
@@ -28,7 +29,7 @@ public class CombatTests : GameTest
         gun._currentWeapon.name = "Weapon_Dynamite";
         Target("Wall", "Untagged", 0f, 10f);
         Engine.Step(6);
-        Press(0f, TouchPhase.Began);
+        Press(0f, 0f, TouchPhase.Began);
         Assert.Equal(20f, GameObject.Find("Dynamite(Clone)").rigidbody.velocity.z, 3);
     }
 
@@ -114,7 +115,7 @@ public class CombatTests : GameTest
         near.AddComponent<Enemy>();
         far.AddComponent<Enemy>();
         Engine.Step();
-        Press(0f, TouchPhase.Began);
+        Press(0f, 0f, TouchPhase.Began);
         Assert.False(barrel.activeSelf);
         Assert.False(near.activeSelf);
         Assert.True(far.activeSelf);

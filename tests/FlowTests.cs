@@ -2,6 +2,7 @@ using System.Linq;
 using SWS;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 /// <summary>Input routing, menus, pause, save and continue, level end, options and ResetStatics.</summary>
 public class FlowTests : GameTest
@@ -23,9 +24,9 @@ public class FlowTests : GameTest
         Make("Input", parent: ui.transform).AddComponent<CustomInput>();
         AccButton[] badges = { Badge(0f), Badge(100f) };
         Engine.Step();
-        Press(0f, TouchPhase.Began);
+        Press(0f, 0f, TouchPhase.Began);
         Assert.All(badges, b => Assert.Equal("Shoot 10 skulls", b._textMesh.text));
-        Press(0f, TouchPhase.Ended);
+        Press(0f, 0f, TouchPhase.Ended);
         Assert.All(badges, b => Assert.Equal("", b._textMesh.text));
     }
 
@@ -176,7 +177,7 @@ public class FlowTests : GameTest
         Assert.False(Camera.main.audio.isPlaying);
         Assert.Equal(0, PlayerPrefs.GetInt("MusicToggle"));
         Click(850f, 375f);
-        Press(0f, TouchPhase.Began);
+        Press(0f, 0f, TouchPhase.Began);
         Controls controls = Camera.main.GetComponent<Controls>();
         Assert.Equal(5, controls._currentWeapon.stats._rounds);
         Assert.False(controls.aSource.isPlaying);

@@ -1,5 +1,6 @@
 using System.IO;
 using UnityEngine;
+using static Scenes;
 
 // The engine stand-in is one static world, so tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -13,9 +14,6 @@ public abstract class GameTest
         Scenes.Install();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "rail-shooter-tests", System.Guid.NewGuid().ToString());
     }
-
-    protected static GameObject Make(string name, float x = 0f, float y = 0f, float z = 0f, string tag = "Untagged", Transform parent = null) =>
-        Scenes.Make(name, x, y, z, tag, parent);
 
     /// <summary>A component whose fields are set before its Awake and OnEnable, as a scene's are.</summary>
     protected static T Build<T>(string name, System.Action<T> set, float x = 0f, float z = 0f) where T : Component
@@ -34,12 +32,6 @@ public abstract class GameTest
         g.AddComponent<AudioSource>();
         g.AddComponent<BoxCollider>();
         return g.AddComponent<Camera>();
-    }
-
-    protected static void Press(float x, TouchPhase phase)
-    {
-        Input.touches = new[] { new Touch(Screen.width / 2f + x * 76.8f, Screen.height / 2f, phase) };
-        Engine.Step();
     }
 
     /// <summary>The managers a kill reports to, with one node that needs this many kills.</summary>

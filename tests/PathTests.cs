@@ -2,6 +2,7 @@ using System.IO;
 using SWS;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 /// <summary>The camera path demo, path events and spinning props.</summary>
 public class PathTests : GameTest
