@@ -49,14 +49,10 @@ public class AcheivementsManager : MonoBehaviour {
 	}
 	
 	void Start () {
-		// Deserialize if not already done so
-		AcheivementsData data = null;
-		// On a first load, the loaded dictionary replaces the one just parsed from the text
-		// resource.
-		if (!AcheivmentsSerializer.instance.HasLoaded()){
-			data = AcheivmentsSerializer.instance.LoadStats(); 
-			_acheivements = data.acheivements;
-		} 
+		// Deserialize the saved stats, also when an earlier manager has already loaded them; the
+		// loaded dictionary replaces the one just parsed from the text resource.
+		AcheivementsData data = AcheivmentsSerializer.instance.LoadStats(); 
+		_acheivements = data.acheivements;
 		// An empty set after loading saves the defaults built from the text resource so the next
 		// run has data.
 		if (_acheivements.Count == 0){

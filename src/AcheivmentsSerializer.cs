@@ -9,8 +9,6 @@ public class AcheivmentsSerializer : MonoBehaviour {
 
     public static AcheivmentsSerializer instance;
 
-    private bool loaded = false;
-
     void Awake () {
         instance = this;
     }
@@ -33,12 +31,7 @@ public class AcheivmentsSerializer : MonoBehaviour {
             return new AcheivementsData();
         }
         using (FileStream file = File.OpenRead(FilePath())) {
-            loaded = true;
             return (AcheivementsData)new BinaryFormatter().Deserialize(file);
         }
-    }
-
-    public bool HasLoaded () {
-        return loaded;
     }
 }

@@ -13,7 +13,6 @@ public class Container : MonoBehaviour {
 
     void OnAwake()
     {
-        bool cached = false;
         if(!cached)
         {
             _onScreenTransform = transform.position;
@@ -35,7 +34,6 @@ public class Container : MonoBehaviour {
 
     void OnEnable()
     {
-        bool cached = false;
         if (!cached)
         {
             _onScreenTransform = transform.position;

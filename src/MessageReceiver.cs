@@ -60,7 +60,7 @@ public class MessageReceiver : MonoBehaviour {
 
         //wait while moving
         //Note that infinity is for the first check	on unity 4.x
-        while (remain == Mathf.Infinity || (remain - agent.stoppingDistance > Mathf.Epsilon || agent.pathStatus != NavMeshPathStatus.PathComplete))
+        while (remain == Mathf.Infinity || (remain - agent.stoppingDistance > Mathf.Epsilon || agent.pathStatus == NavMeshPathStatus.PathInvalid))
         {
             //set distance again
             remain = agent.remainingDistance;

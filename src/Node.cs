@@ -129,7 +129,7 @@ public class Node : MonoBehaviour {
             
         }
         // Clears the arrow choices so the next directional node starts with no direction picked.
-        if (isDirectionalNode) {
+        if (isDirectionalNode && col.CompareTag(PLAYER)) {
             InGameUI.instance.leftHit = false;
             InGameUI.instance.rightHit = false;
             InGameUI.instance.forwardHit = false;

@@ -66,10 +66,12 @@ using System.Collections.Generic;
         }
 
         /// <summary>
-        /// Clear drops the references without destroying them, so old instances stay in the scene
-        /// under the parent.
+        /// Destroys the old instances and builds a new set.
         /// </summary>
         public void Purge() {
+            for (int i = 0; i < pooledObjects.Count; i++) {
+                Destroy(pooledObjects[i]);
+            }
             pooledObjects.Clear();
             PopulatePool(pooledObject);
         }
@@ -84,6 +86,9 @@ using System.Collections.Generic;
         }
 
         public void Purge(GameObject newObj) {
+            for (int i = 0; i < pooledObjects.Count; i++) {
+                Destroy(pooledObjects[i]);
+            }
             pooledObjects.Clear();
             pooledObject = newObj;
             PopulatePool(pooledObject);

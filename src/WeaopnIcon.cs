@@ -32,9 +32,8 @@ public class WeaopnIcon : SButton {
 
     void OnDisable()
     {
-        // Moving right by _xDistance puts the icon back where it started, so the next OnEnable
-        // tween repeats the same slide.
-        _targetVec = transform.position;
+        // Moving the goal right by _xDistance puts the icon back where it started, even when the
+        // slide has not finished, so the next OnEnable tween repeats the same slide.
         _targetVec.x += _xDistance;
 
         this.transform.position = _targetVec;

@@ -31,6 +31,12 @@ public class AchievementTests : GameTest
             b._unlockedSprite = new Sprite();
         });
         Assert.Same(badge._unlockedSprite, badge.GetComponent<SpriteRenderer>().sprite);
+
+        // A scene load resets the statics and starts a new manager beside the serializer that has read the file.
+        Make("Reset").AddComponent<ResetStatics>();
+        Make("Achievements again").AddComponent<AcheivementsManager>();
+        Engine.Step();
+        Assert.True(AcheivementsManager.instance.IsUnlocked(0));
     }
 
     [Fact]

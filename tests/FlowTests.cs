@@ -47,13 +47,22 @@ public class FlowTests : GameTest
         SButton button = Make("Options button", z: 5f, parent: main.transform).AddComponent<SButton>();
         button._myFunction = Button_Func.TWEEN_CONTAINER;
         button._target = options.gameObject;
-        Engine.Step(70);
-        Scenes.Tap(0f);
+        Engine.Step(20);
+        Assert.True(main.transform.position.x < -5f);
+        Scenes.Tap(main.transform.position.x);
         Assert.False(main.gameObject.activeSelf);
         Assert.True(options.gameObject.activeSelf);
         Assert.True(options.transform.position.x > 10f);
         Engine.Step(70);
         Assert.Equal(0f, options.transform.position.x, 3);
+
+        // Back to the page that was hidden before it had slid all the way in: it comes back to its place.
+        SButton back = Make("Back button", z: 5f, parent: options.transform).AddComponent<SButton>();
+        back._myFunction = Button_Func.TWEEN_CONTAINER;
+        back._target = main.gameObject;
+        Scenes.Tap(0f);
+        Engine.Step(70);
+        Assert.Equal(0f, main.transform.position.x, 3);
     }
 
     [Fact]
