@@ -72,7 +72,7 @@ public class SButton : MonoBehaviour {
                     
                     PlayerPrefs.SetInt("Node", Camera.main.GetComponent<splineMove>().currentPoint);
                     PlayerPrefs.SetInt("ScoreOnQuitPref", FindObjectOfType<InGameUI>().GetPoints());
-                    PlayerPrefs.SetInt("healthToSetPref", (int)StatsManager.instance.GetHeatlh());
+                    PlayerPrefs.SetInt("healthToSetPref", (int)StatsManager.instance.GetHealth());
                     PlayerPrefs.SetInt("livesToSetPref", StatsManager.instance.GetLives());
                 }
 

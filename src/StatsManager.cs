@@ -14,7 +14,7 @@ public class StatsManager : MonoBehaviour {
         health = maxHealth;
     }
 
-    public float GetHeatlh () {
+    public float GetHealth () {
         return health;
     }
 

@@ -217,7 +217,7 @@ public class CombatTests : GameTest
         Engine.Step(100);
         Assert.False(knife.activeSelf);
         Assert.True(pickup == null);
-        Assert.Equal(80f, StatsManager.instance.GetHeatlh());
+        Assert.Equal(80f, StatsManager.instance.GetHealth());
     }
 
     [Fact]
@@ -225,12 +225,12 @@ public class CombatTests : GameTest
     {
         StatsManager stats = Make("Stats").AddComponent<StatsManager>();
         stats.DamagePlayer(60f);
-        Assert.Equal(40f, stats.GetHeatlh());
+        Assert.Equal(40f, stats.GetHealth());
         Assert.Equal(3, stats.GetLives());
         stats.DamagePlayer(40f);
-        Assert.Equal(100f, stats.GetHeatlh());
+        Assert.Equal(100f, stats.GetHealth());
         Assert.Equal(2, stats.GetLives());
         stats.GiveHealth(10);
-        Assert.Equal(100f, stats.GetHeatlh());
+        Assert.Equal(100f, stats.GetHealth());
     }
 }

@@ -119,7 +119,7 @@ public class FlowTests : GameTest
         Engine.Step();
         Assert.Equal("Front_Yard", Application.loadedLevelName);
         Assert.Equal(30, InGameUI.instance.GetPoints());
-        Assert.Equal(75f, StatsManager.instance.GetHeatlh());
+        Assert.Equal(75f, StatsManager.instance.GetHealth());
         Assert.Equal(3, StatsManager.instance.GetLives());
         Assert.InRange(Camera.main.transform.position.z, 20f, 20.5f);
 
