@@ -28,17 +28,17 @@ using System.Collections.Generic;
             pooledObjects = new List<GameObject>();
             for(int i = 0; i < pooledAmount; i++) {
                 
-                GameObject pooledParticleSystem = (GameObject)Instantiate(obj);
+                GameObject pooledCopy = (GameObject)Instantiate(obj);
                 if (parent != null) {
-                    pooledParticleSystem.transform.parent = parent.transform;
+                    pooledCopy.transform.parent = parent.transform;
                 } else {
-                    pooledParticleSystem.transform.parent = this.transform;
+                    pooledCopy.transform.parent = this.transform;
                 }
                 // Preloaded copies face the world origin; copies made on demand keep the prefab's
                 // own rotation.
-                pooledParticleSystem.transform.LookAt(Vector3.zero);
-                pooledParticleSystem.SetActive(false);
-                pooledObjects.Add(pooledParticleSystem);
+                pooledCopy.transform.LookAt(Vector3.zero);
+                pooledCopy.SetActive(false);
+                pooledObjects.Add(pooledCopy);
             }
         }
 
@@ -51,15 +51,15 @@ using System.Collections.Generic;
                 }
             }
             if (willGrow) {
-                GameObject pooledParticleSystem = (GameObject)Instantiate(pooledObject);
+                GameObject pooledCopy = (GameObject)Instantiate(pooledObject);
                 if (parent != null) {
-                    pooledParticleSystem.transform.parent = parent.transform;
+                    pooledCopy.transform.parent = parent.transform;
                 } else {
-                    pooledParticleSystem.transform.parent = this.transform;
+                    pooledCopy.transform.parent = this.transform;
                 }
-                pooledObjects.Add(pooledParticleSystem);
+                pooledObjects.Add(pooledCopy);
                 pooledSize = pooledObjects.Count;
-                return pooledParticleSystem;
+                return pooledCopy;
             }
             // With growth off and every copy active, callers get null and must check for it.
             return null;
