@@ -78,10 +78,10 @@ public class AcheivementsManager : MonoBehaviour {
 	/// Unknown ids count as locked instead of throwing.
 	/// </summary>
 	public bool IsUnlocked (int id) {
-		Achievement temp;
-		achievements.acheivements.TryGetValue (id, out temp);
-		if (temp != null) {
-			return temp._unlocked;
+		Achievement achievement;
+		achievements.acheivements.TryGetValue (id, out achievement);
+		if (achievement != null) {
+			return achievement._unlocked;
 		}
 		return false;
 	}
@@ -89,10 +89,10 @@ public class AcheivementsManager : MonoBehaviour {
 	/// Unknown ids are ignored; the change is kept only after SaveAchievements is called.
 	/// </summary>
 	public void UnlockAchievement (int id) {
-		Achievement temp; 
-		achievements.acheivements.TryGetValue (id, out temp);
-		if (temp != null) {
-			temp._unlocked = true;
+		Achievement achievement; 
+		achievements.acheivements.TryGetValue (id, out achievement);
+		if (achievement != null) {
+			achievement._unlocked = true;
 		}
 	}
 
@@ -102,7 +102,6 @@ public class AcheivementsManager : MonoBehaviour {
 		string description = string.Empty;
 		int _countAchievements = 0;
 		bool _isUnlocked = false;
-		string name = string.Empty;
 		
 		// stored in resources file
 		AcheivementData = Resources.Load("Achievements") as TextAsset;
@@ -128,11 +127,11 @@ public class AcheivementsManager : MonoBehaviour {
 			}
 			// when at end of achievement add the achievement to dictionary
 			if (line != null && line.Contains ("END")) {
-				Achievement temp = new Achievement();
-				temp.id = _countAchievements;
-				temp._text = description;
-				temp._unlocked = _isUnlocked;
-				_acheivements.Add (temp.id, temp);
+				Achievement achievement = new Achievement();
+				achievement.id = _countAchievements;
+				achievement._text = description;
+				achievement._unlocked = _isUnlocked;
+				_acheivements.Add (achievement.id, achievement);
 				_countAchievements++;
 			}
 			count++;
