@@ -1,5 +1,3 @@
-#pragma warning disable 0219
-
 using UnityEngine;
 /// <summary>
 /// Draws the music and sound-effect toggles with the immediate-mode GUI, laid out for a 1280x768
@@ -30,8 +28,8 @@ public class OptionsMenu : MonoBehaviour {
 
     public Texture2D Active;
     public Texture2D deactive;
-    Texture2D temp;
-    Texture2D temp2;
+    Texture2D musicIcon;
+    Texture2D sfxIcon;
 
     bool doOnce = true;
     void OnGUI() {
@@ -43,34 +41,33 @@ public class OptionsMenu : MonoBehaviour {
         GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(rx, ry, 1));
 
 
-        string message = string.Empty;
         GUI.skin = skin;
         // The icon follows the SoundManager flags, so it stays correct even when the music was
         // toggled somewhere else.
         if (SoundManager.instance.diableMusic)
         {
             
-            temp = deactive;
+            musicIcon = deactive;
         }
         else
         {
             
-            temp = Active;
+            musicIcon = Active;
         }
 
         if (SoundManager.instance.disableSFX)
         {
             
-            temp2 = deactive;
+            sfxIcon = deactive;
         }
         else
         {
             
-            temp2 = Active;
+            sfxIcon = Active;
         }
         
        
-        if (GUI.Button(new Rect(800 , 475, 100, 100), temp))
+        if (GUI.Button(new Rect(800 , 475, 100, 100), musicIcon))
         {
             // The camera's audio source holds the music; PlayerPrefs remembers the choice as 0 for
             // off and 1 for on.
@@ -89,7 +86,7 @@ public class OptionsMenu : MonoBehaviour {
             }
         }
 
-        if(GUI.Button(new Rect(800,325,100,100), temp2))
+        if(GUI.Button(new Rect(800,325,100,100), sfxIcon))
         {
             // The sound-effect flag is flipped only in memory and is not written to PlayerPrefs.
             SoundManager.instance.disableSFX = !SoundManager.instance.disableSFX;
