@@ -121,8 +121,8 @@ public class SButton : MonoBehaviour {
     {
 
 
-        // Level index 6 stores this button's name in SceneToLoad.
-        if(level == 6)
+        // The loading screen reads this button's name from SceneToLoad.
+        if(level == (int)Level.LOADING)
         {
             FindObjectOfType<Unlocklevel>().SceneToLoad = this.name;
 

@@ -122,8 +122,8 @@ public class Unlocklevel : MonoBehaviour {
 
     void OnLevelWasLoaded(int level)
     {
-        // Scene 0 is left alone; a saved run is only restored in the scenes that load after it.
-        if (level != 0)
+        // The menu is left alone; a saved run is only restored in the scenes that load after it.
+        if (level != (int)Level.MENU)
         {
             
             
